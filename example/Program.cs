@@ -16,6 +16,7 @@ using UnityEngine.UI;
 public static class MenuScene
 {
     static readonly Dictionary<string, string> textsShown = new Dictionary<string, string>();
+    static readonly FieldInfo[] uiTexts = typeof(UpdateUI).GetFields().Where(f => f.FieldType == typeof(Text)).ToArray();
 
     /// <summary>Splash until "Loading" loads, then the menu scene and its first frame.</summary>
     public static string Start()
@@ -36,7 +37,7 @@ public static class MenuScene
         menu.loadingScreenProgress = new Text();
 
         UpdateUI ui = new GameObject("UpdateUI").AddComponent<UpdateUI>();
-        foreach (FieldInfo field in typeof(UpdateUI).GetFields().Where(f => f.FieldType == typeof(Text)))
+        foreach (FieldInfo field in uiTexts)
             field.SetValue(ui, new Text());
 
         AudioClipFiles clips = new GameObject("AudioClipFiles").AddComponent<AudioClipFiles>();
@@ -114,7 +115,7 @@ public static class MenuScene
         {
             output += "shown: " + string.Join(", ", typeof(Menu).GetFields().Select(f => f.GetValue(menu)).OfType<GameObject>().Where(o => o.activeSelf).Select(o => o.name)) + "\n";
             output += "loading: " + menu.loadingTopImage.fillAmount + " " + menu.loadingScreenProgress.text + "\n";
-            foreach (FieldInfo field in typeof(UpdateUI).GetFields().Where(f => f.FieldType == typeof(Text)))
+            foreach (FieldInfo field in uiTexts)
             {
                 string text = ((Text)field.GetValue(UpdateUI.instance)).text;
                 if (textsShown.GetValueOrDefault(field.Name, "") != text)
