@@ -370,7 +370,7 @@ public class Menu : MonoBehaviour
         // Both default to 0, so a first run starts story 0, level 0.
         int storyIndex = PlayerPrefs.GetInt(StaticKey.LastStoryIndex, 0);
         // The level key is prefixed with the story index, e.g. story 2 reads "2LastLevelIndex".
-        int levelIndex = PlayerPrefs.GetInt(PlayerPrefs.GetInt(StaticKey.LastStoryIndex, 0).ToString() + StaticKey.LastLevelIndex, 0);
+        int levelIndex = PlayerPrefs.GetInt(storyIndex + StaticKey.LastLevelIndex, 0);
 
         // Stored 1-based: a saved index of 0 makes LevelToPlay 1.
         PlayerPrefs.SetInt(StaticKey.LevelToPlay, levelIndex + 1);
